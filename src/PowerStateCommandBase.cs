@@ -132,7 +132,7 @@ namespace CyriNo.SylpheenPlugins.PowerControlCommands
 			IntPtr hProcess = Process.GetCurrentProcess().Handle;
 			IntPtr hAccestoken = IntPtr.Zero;
 			if (!OpenProcessToken(hProcess,
-				(int)(TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY),
+				TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY,
 				ref hAccestoken))
 			{
 				// Each failure is raised with the Win32 error code read right after the failing
